@@ -746,16 +746,5 @@ namespace GearsAccounting
 
             return str;
         }
-
-        /// <summary>
-        /// Doubles every single quote so the value stays inside the surrounding '...' literal. For
-        /// example, "AB'12" becomes "AB''12". Null comes back as null, but every caller rejects
-        /// null or empty values before building SQL.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            // Only the single quote is rewritten; other characters pass through unchanged.
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

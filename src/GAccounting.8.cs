@@ -10,16 +10,6 @@ namespace GearsAccounting
     public partial class GAccounting
     {
 
-        /// <summary>
-        /// Doubles each single quote so a value stays inside the quoted literal it is placed in.
-        /// For example, O'Neil becomes O''Neil. Null is returned as null, but every caller rejects
-        /// null or empty values before building SQL.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
-
         #region New Code Provisional Receipt
 
         /// <summary>

@@ -11,16 +11,6 @@ namespace GearsAccounting
 {
     public partial class GAccounting
     {
-        /// <summary>
-        /// Doubles every single quote so the value can sit inside a quoted T-SQL literal; for
-        /// example O'Neil becomes O''Neil. A null value becomes an empty string, so the procedure
-        /// receives '' rather than NULL.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         #region COLLECTIONRECON
         /// <summary>
         /// Checks DocNo, UserId, TransType and a nonzero Factor, then runs

@@ -11,7 +11,7 @@ namespace GearsAccounting
     /// messages it gathered, one per line, so callers can test the result with
     /// string.IsNullOrEmpty.
     /// </summary>
-    public class GAccounting
+    public partial class GAccounting
     {
         /// <summary>
         /// Static and shared by every caller in the process. The posting methods shown here take
