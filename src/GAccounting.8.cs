@@ -291,9 +291,6 @@ namespace GearsAccounting
             if (string.IsNullOrEmpty(gp._DocNo)) { strMsg = strMsg + "Parameter Docno must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { strMsg = strMsg + "Parameter UserID must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
-            // A missing TransType appends its message twice, so the caller sees that line
-            // repeated.
-            if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
             if (gp._Factor == 0) { strMsg = strMsg + "Parameter Factor must be 1 or -1 " + Environment.NewLine; }
 
             if (!string.IsNullOrEmpty(strMsg)) { return strMsg; }
@@ -325,7 +322,6 @@ namespace GearsAccounting
 
             if (string.IsNullOrEmpty(gp._DocNo)) { strMsg = strMsg + "Parameter Docno must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { strMsg = strMsg + "Parameter UserID must not be empty!" + Environment.NewLine; }
-            if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
             if (gp._Factor == 0) { strMsg = strMsg + "Parameter Factor must be 1 or -1 " + Environment.NewLine; }
 
@@ -409,7 +405,6 @@ namespace GearsAccounting
 
             if (string.IsNullOrEmpty(gp._DocNo)) { strMsg = strMsg + "Parameter Docno must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { strMsg = strMsg + "Parameter UserID must not be empty!" + Environment.NewLine; }
-            if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { strMsg = strMsg + "Parameter Transtype must not be empty!" + Environment.NewLine; }
             if (gp._Factor == 0) { strMsg = strMsg + "Parameter Factor must be 1 or -1 " + Environment.NewLine; }
             if (!string.IsNullOrEmpty(strMsg)) { return strMsg; }

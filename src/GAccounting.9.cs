@@ -486,7 +486,7 @@ namespace GearsAccounting
                 // One result row whose Msg and Msg2 are both blank leaves exactly two newlines,
                 // which counts as "nothing unsubmitted". Two or more blank rows do not match this
                 // text, so the message stays non-empty and the submission below is skipped.
-                if (msg == "\r\n\r\n")
+                if (msg == Environment.NewLine + Environment.NewLine)
                 {
                     msg = "";
                 }

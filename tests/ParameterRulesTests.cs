@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using GearsAccounting;
 using Xunit;
 using GearsParameter = GearsLibrary.Gears.GearsParameter;
+using static GearsAccounting.Tests.Jobs;
 
 namespace GearsAccounting.Tests
 {
@@ -14,23 +13,13 @@ namespace GearsAccounting.Tests
     /// </summary>
     public class ParameterRulesTests
     {
-        private static readonly string NL = Environment.NewLine;
-
-        private static IEnumerable<object[]> Named(Func<string, bool> pick)
+        public static IEnumerable<object[]> Validates() { return Methods(n => n.EndsWith("_Validate")); }
+        public static IEnumerable<object[]> Submits()
         {
-            return typeof(GAccounting).GetMethods(BindingFlags.Public | BindingFlags.Static)
-                .Where(m => m.GetParameters().Length == 1 && pick(m.Name))
-                .Select(m => new object[] { m.Name });
+            string[] others = { "InitialSubmit", "CollectionDetails_Func", "CollectionRecon_Func", "HoldUnHold", "GenerateDS", "AssetDepreciation" };
+            return Methods(n => n.EndsWith("_Submit") || others.Contains(n));
         }
-
-        public static IEnumerable<object[]> Validates() { return Named(n => n.EndsWith("_Validate")); }
-        public static IEnumerable<object[]> Submits() { return Named(n => n.EndsWith("_Submit")); }
-        public static IEnumerable<object[]> Posts() { return Named(n => n.EndsWith("_Post")); }
-
-        private static string Call(string method, GearsParameter gp)
-        {
-            return (string)typeof(GAccounting).GetMethod(method).Invoke(null, new object[] { gp });
-        }
+        public static IEnumerable<object[]> Posts() { return Methods(n => n.EndsWith("_Post")); }
 
         [Theory]
         [MemberData(nameof(Validates))]
@@ -43,11 +32,11 @@ namespace GearsAccounting.Tests
 
         [Theory]
         [MemberData(nameof(Submits))]
-        public void Submit_without_user_and_with_factor_zero_reports_both(string method)
+        public void Submit_without_user_type_and_factor_reports_each_once(string method)
         {
-            string ret = Call(method, new GearsParameter { _DocNo = "D1", _TransType = "T", _Factor = 0 });
+            string ret = Call(method, new GearsParameter { _DocNo = "D1", _Factor = 0 });
 
-            Assert.Equal("Parameter UserID must not be empty!" + NL + "Parameter Factor must be 1 or -1 " + NL, ret);
+            Assert.Equal("Parameter UserID must not be empty!" + NL + "Parameter Transtype must not be empty!" + NL + "Parameter Factor must be 1 or -1 " + NL, ret);
         }
 
         [Theory]
