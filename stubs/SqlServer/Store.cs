@@ -80,9 +80,9 @@ namespace SqlServerStandIn
 
         private void Add(string parameters, Func<string, Dictionary<string, string>, Table> run, string prefix, string names)
         {
+            string[] list = parameters.Split(' ');
             foreach (string name in names.Split(' '))
             {
-                string[] list = parameters.Split(' ');
                 _procedures.Add(prefix + name, new Procedure { Name = prefix + name, Parameters = list, Required = list.Length, Run = run });
             }
         }
