@@ -35,7 +35,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_SalesInvoice '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -112,7 +112,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_validate_ServiceBilling '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -151,7 +151,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_ServiceBilling '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -227,7 +227,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_validate_CounterSlip '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -266,7 +266,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_CounterSlip '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -300,7 +300,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_validate_ARMemo '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -339,7 +339,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_ARMemo '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -415,7 +415,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_validate_Collection '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -454,7 +454,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_Collection '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -530,7 +530,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_validate_StoreSalesInvoice '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -569,7 +569,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(RV)) {
                 sqlString = "EXECUTE sp_submit_StoreSalesInvoice '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(sqlString, gp._Connection);
-                if (dt.Rows.Count > 1) {
+                if (dt.Rows.Count > 0) {
                     foreach (DataRow dr in dt.Rows) {
                         RV = RV + dr["Msg"].ToString() + Environment.NewLine;
                     }

@@ -63,8 +63,7 @@ namespace GearsAccounting
         }
         /// <summary>
         /// Runs sp_validate_CollectionSIS for the document. An empty result means the procedure
-        /// returned fewer than two rows. The Submit routine depends on that empty result before it
-        /// submits.
+        /// returned no rows. The Submit routine depends on that empty result before it submits.
         /// </summary>
         public static string CollectionSIS_Validate(Gears.GearsParameter gp)
         {
@@ -86,10 +85,9 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_validate_CollectionSIS '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                // Messages are gathered only when two or more rows come back. A single returned
-                // row adds nothing, so the result stays empty. Each row must expose a column named
-                // Msg.
-                if (dt.Rows.Count > 1)
+                // Each returned row adds a message, so any row makes the result non-empty. Each
+                // row must expose a column named Msg.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -131,9 +129,9 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_submit_CollectionSIS '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                // As with validation, a result of exactly one row leaves the return value empty.
-                // Callers then read that as success.
-                if (dt.Rows.Count > 1)
+                // As with validation, any returned row is reported, and only no rows reads as
+                // success.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -185,8 +183,8 @@ namespace GearsAccounting
 
 
         /// <summary>
-        /// Runs sp_validate_CollectionReceipt. The result is empty unless the procedure returns at
-        /// least two rows with a Msg column.
+        /// Runs sp_validate_CollectionReceipt. The result is empty unless the procedure returns
+        /// rows with a Msg column.
         /// </summary>
         public static string CollectionReceipt_Validate(Gears.GearsParameter gp)
         {
@@ -206,7 +204,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_validate_CollectionReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -247,7 +245,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_submit_CollectionReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -258,7 +256,7 @@ namespace GearsAccounting
         }
         /// <summary>
         /// Creates the GL entry for a collection receipt. Unlike the SIS and invoice posts, it
-        /// reads a Msg column and needs two or more rows before anything is reported.
+        /// reads a Msg column.
         /// </summary>
         public static string CollectionReceipt_Post(Gears.GearsParameter gp)
         {
@@ -286,9 +284,7 @@ namespace GearsAccounting
                 // unquoted.
                 sql = "EXECUTE sp_GLEntryCollectionReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor + "";
                 dt = Gears.RetriveData2(sql, gp._Connection);
-                // A single returned row yields an empty result here. The SIS and invoice posts
-                // would report that same row.
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -298,8 +294,8 @@ namespace GearsAccounting
         }
 
         /// <summary>
-        /// Runs sp_validate_CollectionLiquidation. It reports messages only when two or more rows
-        /// come back.
+        /// Runs sp_validate_CollectionLiquidation. It reports a message for each row that comes
+        /// back.
         /// </summary>
         public static string CollectionLiquidation_Validate(Gears.GearsParameter gp)
         {
@@ -319,7 +315,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_validate_CollectionLiquidation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -359,7 +355,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_submit_CollectionLiquidation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -369,8 +365,8 @@ namespace GearsAccounting
             return rtn;
         }
         /// <summary>
-        /// Creates the GL entry for a collection liquidation. Results come from the Msg column, and
-        /// only when there are two or more rows.
+        /// Creates the GL entry for a collection liquidation. Results come from the Msg column, a
+        /// line for each row.
         /// </summary>
         public static string CollectionLiquidation_Post(Gears.GearsParameter gp)
         {
@@ -397,7 +393,7 @@ namespace GearsAccounting
                 // Argument order is DocNo, UserId, Table, TransType, unquoted Factor.
                 sql = "EXECUTE sp_GLEntryCollectionLiquidation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor + "";
                 dt = Gears.RetriveData2(sql, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -407,7 +403,7 @@ namespace GearsAccounting
         }
 
         /// <summary>
-        /// Runs sp_validate_AssetAcquisition. An empty result, meaning fewer than two rows, lets
+        /// Runs sp_validate_AssetAcquisition. An empty result, meaning no rows, lets
         /// AssetAcquisition_Submit proceed.
         /// </summary>
         public static string AssetAcquisition_Validate(Gears.GearsParameter gp)
@@ -428,7 +424,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_validate_AssetAcquisition '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -468,7 +464,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_submit_AssetAcquisition '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -518,8 +514,8 @@ namespace GearsAccounting
         }
 
         /// <summary>
-        /// Runs sp_validate_AssetDepreciation. Messages are returned only when the procedure yields
-        /// two or more rows with a Msg column.
+        /// Runs sp_validate_AssetDepreciation. Messages are returned when the procedure yields rows
+        /// with a Msg column.
         /// </summary>
         public static string AssetDepreciation_Validate(Gears.GearsParameter gp)
         {
@@ -539,7 +535,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_validate_AssetDepreciation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;
@@ -580,7 +576,7 @@ namespace GearsAccounting
                 sql = "EXECUTE sp_submit_AssetDepreciation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = Gears.RetriveData2(sql, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                         rtn += dr["Msg"].ToString() + Environment.NewLine;

@@ -36,9 +36,9 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_AssetRevaluation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Messages are collected only when the procedure returns two or more rows. With
-                // zero or one row the result stays empty and counts as passing.
-                if (dt.Rows.Count > 1)
+                // Messages are collected from every returned row. With no rows the result stays
+                // empty and counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -100,9 +100,9 @@ namespace GearsAccounting
                 // as a bare number.
                 string sql = "EXECUTE sp_submit_AssetRevaluation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Same two-or-more-rows rule as in Validate. A single returned row is dropped and
-                // the submit reports success.
-                if (dt.Rows.Count > 1)
+                // Same rule as in Validate: every returned row is reported, and no rows means
+                // success.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -198,8 +198,8 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_PropertyTransfer '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Zero or one returned row leaves the result empty, which counts as passing.
-                if (dt.Rows.Count > 1)
+                // No returned rows leave the result empty, which counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -256,8 +256,7 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_submit_PropertyTransfer '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // A single returned row is not reported.
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -293,8 +292,8 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_AssetDisposal '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Fewer than two rows counts as passing.
-                if (dt.Rows.Count > 1)
+                // No rows counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -350,7 +349,7 @@ namespace GearsAccounting
                 // Factor is sent quoted here but unquoted in AssetDisposal_Post.
                 string sql = "EXECUTE sp_submit_AssetDisposal '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -441,8 +440,8 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_DepositSlip '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Fewer than two rows counts as passing.
-                if (dt.Rows.Count > 1)
+                // No rows counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -497,8 +496,7 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_submit_DepositSlip '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // A single returned row is not reported.
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -587,8 +585,8 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_CashPaymentVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Fewer than two rows counts as passing.
-                if (dt.Rows.Count > 1)
+                // No rows counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -643,8 +641,7 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_submit_CashPaymentVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // A single returned row is not reported.
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -733,8 +730,8 @@ namespace GearsAccounting
             {
                 string sql = "EXECUTE sp_validate_BankReconciliation '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                // Fewer than two rows counts as passing.
-                if (dt.Rows.Count > 1)
+                // No rows counts as passing.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {

@@ -44,7 +44,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {   // - > tdk ada exception
                 string sql = "EXECUTE sp_submit_BankReconciliation '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -122,7 +122,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {
                 string sql = "EXECUTE sp_validate_CancellationOfCheckIssued '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -169,7 +169,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {   // - > tdk ada exception
                 string sql = "EXECUTE sp_submit_CancellationOfCheckIssued '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -246,7 +246,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {
                 string sql = "EXECUTE sp_validate_CancellationOfCustomerCheck '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -293,7 +293,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {   // - > tdk ada exception
                 string sql = "EXECUTE sp_submit_CancellationOfCustomerCheck '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -370,7 +370,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {
                 string sql = "EXECUTE sp_validate_CashAdvance '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -417,7 +417,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {   // - > tdk ada exception
                 string sql = "EXECUTE sp_submit_CashAdvance '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -494,7 +494,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {
                 string sql = "EXECUTE sp_validate_LiquidationOfCashAdvance '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -542,7 +542,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {   // - > tdk ada exception
                 string sql = "EXECUTE sp_submit_LiquidationOfCashAdvance '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -619,7 +619,7 @@ namespace GearsAccounting {
             if (string.IsNullOrEmpty(msg)) {
                 string sql = "EXECUTE sp_validate_CashReimbursement '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 DataTable dtMsg = GearsLibrary.Gears.RetriveData2(sql, gp._Connection);
-                if (dtMsg.Rows.Count > 1) {
+                if (dtMsg.Rows.Count > 0) {
                     foreach (DataRow dr in dtMsg.Rows) {
                         msg += dr["Msg"].ToString() + Environment.NewLine;
                     }

@@ -64,7 +64,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_CashReimbursement '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -164,7 +164,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_CashReplenishment '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -214,7 +214,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_CashReplenishment '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -305,7 +305,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_ChartOfAccounts '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -347,7 +347,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_RecurringJV '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -394,7 +394,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_RecurringJV '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -435,7 +435,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_JournalVoucher '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -482,7 +482,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_JournalVoucher '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -570,7 +570,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_Amortization'" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -617,7 +617,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_Amortization '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -658,7 +658,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_BudgetAccounts '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -705,7 +705,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_submit_BudgetAccounts '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {
@@ -749,7 +749,7 @@ namespace GearsAccounting
                 cmd = "EXECUTE sp_validate_BudgetAllocation '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 dt = Gears.RetriveData2(cmd, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow _dr in dt.Rows)
                     {

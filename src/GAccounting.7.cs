@@ -40,7 +40,7 @@ namespace GearsAccounting
                 // read from a column named Msg, so the procedure's result set must have that
                 // column.
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -71,7 +71,7 @@ namespace GearsAccounting
                 // an apostrophe reaches the procedure unchanged.
                 ls_ProcessExec = "EXECUTE sp_validate_JVTemplate '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -105,7 +105,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_JVTemplate '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -131,7 +131,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_AllocationExpense '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -164,7 +164,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_AllocationExpense '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -190,7 +190,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_GLAccountGroup '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -223,7 +223,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_GLAccountGroup '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -249,7 +249,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_RPApplication '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -283,7 +283,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_RPApplication '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -350,7 +350,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_Loan '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -382,7 +382,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_Loan '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -408,7 +408,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_CashRecon '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -441,7 +441,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_CashRecon '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -467,7 +467,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_validate_CashProjection '" + gp._DocNo.Replace("'", "''") + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {
@@ -502,7 +502,7 @@ namespace GearsAccounting
             {
                 ls_ProcessExec = "EXECUTE sp_submit_CashProjection '" + gp._DocNo.Replace("'", "''") + "','" + gp._UserId.Replace("'", "''") + "','" + gp._Factor + "','" + gp._TransType.Replace("'", "''") + "'";
                 ld_dt = Gears.RetriveData2(ls_ProcessExec, gp._Connection);
-                if (ld_dt.Rows.Count > 1)
+                if (ld_dt.Rows.Count > 0)
                 {
                     foreach (DataRow mydr in ld_dt.Rows)
                     {

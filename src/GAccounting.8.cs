@@ -34,9 +34,8 @@ namespace GearsAccounting
                 strSQL = "EXECUTE sp_validate_ProvisionalReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
 
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                // Messages are collected only when the result has two or more rows. A single row
-                // gives back an empty string, the same as no rows.
-                if (dt.Rows.Count > 1)
+                // Each returned row adds a message; no rows give back an empty string.
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -77,7 +76,7 @@ namespace GearsAccounting
                 // no escaping.
                 strSQL = "EXECUTE sp_submit_ProvisionalReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -109,7 +108,7 @@ namespace GearsAccounting
                 strSQL = "EXECUTE sp_GLEntryProvisionalReceipt '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
 
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                // Any row counts here, not only two or more, and the first column is read by
+                // Any row counts here, and the first column is read by
                 // position rather than by the Msg name. Each row adds a newline even when its
                 // value is empty. So two rows with empty or null values return a string of two
                 // newlines, which is not empty.
@@ -143,7 +142,7 @@ namespace GearsAccounting
                 strSQL = "EXECUTE sp_validate_GLExpenseAlloc '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
 
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -178,7 +177,7 @@ namespace GearsAccounting
                 // third and quoted.
                 strSQL = "EXECUTE sp_submit_GLExpenseAlloc '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -241,7 +240,7 @@ namespace GearsAccounting
                 // because a T-SQL string literal can follow a name without a space.
                 strSQL = "EXECUTE sp_Cancel'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -268,7 +267,7 @@ namespace GearsAccounting
             {
                 strSQL = "EXECUTE sp_ForceClose'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -301,7 +300,7 @@ namespace GearsAccounting
                 // submit procedures.
                 strSQL = "EXECUTE sp_HoldandUnHold'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._TransType) + "','" + gp._Factor + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -331,7 +330,7 @@ namespace GearsAccounting
             {
                 strSQL = "EXECUTE sp_Generate_DepreciationSchedule'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._TransType) + "','" + gp._Factor + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -355,7 +354,7 @@ namespace GearsAccounting
             {
                 strSQL = "EXECUTE sp_generate_DepreciationDetails'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -382,7 +381,7 @@ namespace GearsAccounting
             {
                 strSQL = "EXECUTE sp_AssetDepreciation'" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._TransType) + "','" + gp._Factor + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -415,7 +414,7 @@ namespace GearsAccounting
                 // procedures.
                 strSQL = "EXECUTE sp_InitialSubmit_Collection '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -444,7 +443,7 @@ namespace GearsAccounting
                 strSQL = "EXECUTE sp_validate_CollectionDetail '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
 
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -478,7 +477,7 @@ namespace GearsAccounting
             {
                 strSQL = "EXECUTE sp_CollectionDetails '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }
@@ -491,8 +490,8 @@ namespace GearsAccounting
         #region New Code Collection Recon
 
         /// <summary>
-        /// Runs the server-side check for a collection reconciliation. It keeps the two-or-more-row
-        /// message rule used by the other validate methods.
+        /// Runs the server-side check for a collection reconciliation. It keeps the message rule
+        /// used by the other validate methods: a line for each returned row.
         /// </summary>
         public static string CollectionRecon_Validate(GearsLibrary.Gears.GearsParameter gp)
         {
@@ -509,7 +508,7 @@ namespace GearsAccounting
                 strSQL = "EXECUTE sp_validate_CollectionRecon '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
 
                 dt = GearsLibrary.Gears.RetriveData2(strSQL, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                         strMsg = strMsg + dr["Msg"].ToString() + Environment.NewLine;
             }

@@ -62,10 +62,9 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                // Procedure messages are collected only when the result has more than one row.
-                // With zero or one row the method returns an empty string, the same result as
-                // success.
-                if (dt.Rows.Count > 1)
+                // Procedure messages are collected from every returned row. With no rows the
+                // method returns an empty string, which means success.
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -99,7 +98,7 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -126,13 +125,12 @@ namespace GearsAccounting
 
             if (string.IsNullOrEmpty(msg))
             {
-                // Takes the user id as its single argument. Messages are returned only when the
-                // result has more than one row.
+                // Takes the user id as its single argument. Each returned row is a message.
                 query = "EXECUTE usp_GenerateDepreciation '" + EscapeSqlLiteral(gp._UserId) + "'";
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -158,13 +156,12 @@ namespace GearsAccounting
 
             if (string.IsNullOrEmpty(msg))
             {
-                // Takes the user id as its single argument. Messages are returned only when the
-                // result has more than one row.
+                // Takes the user id as its single argument. Each returned row is a message.
                 query = "EXECUTE sp_GenerateJV '" + EscapeSqlLiteral(gp._UserId) + "'";
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -202,7 +199,7 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)
@@ -323,9 +320,8 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                // Single-row results are dropped here too. Text is read from the first column by
-                // position.
-                if (dt.Rows.Count > 1)
+                // Text is read from the first column by position.
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)
@@ -386,7 +382,7 @@ namespace GearsAccounting
                 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)
@@ -416,13 +412,12 @@ namespace GearsAccounting
 
             if (string.IsNullOrEmpty(msg))
             {
-                // Takes the user id as its single argument. Messages are returned only when the
-                // result has more than one row.
+                // Takes the user id as its single argument. Each returned row is a message.
                 query = "EXECUTE sp_WIPClosing '" + EscapeSqlLiteral(gp._UserId) + "'";
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)
@@ -500,7 +495,7 @@ namespace GearsAccounting
 
                     dt = Gears.RetriveData2(query, gp._Connection);
 
-                    if (dt.Rows.Count > 1)
+                    if (dt.Rows.Count > 0)
                     {
 
                         foreach (DataRow dr in dt.Rows)
@@ -518,8 +513,7 @@ namespace GearsAccounting
 
         #region AUTOEXPAPVOUCHER
         /// <summary>
-        /// Needs DocNo and UserId. Each returned row, blank or not, adds one line when more than
-        /// one row comes back.
+        /// Needs DocNo and UserId. Each returned row, blank or not, adds one line.
         /// </summary>
         public static string AutoExpAPVoucher(Gears.GearsParameter gp)
         {
@@ -548,7 +542,7 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)
@@ -594,7 +588,7 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                // Any row is collected here, not only results of two or more rows.
+                // Any row is collected here.
                 if (dt.Rows.Count > 0)
                 {
 
@@ -755,8 +749,8 @@ namespace GearsAccounting
 
                 dt = Gears.RetriveData2(query, gp._Connection);
 
-                // Messages are kept only when more than one row comes back.
-                if (dt.Rows.Count > 1)
+                // Messages are kept from every row that comes back.
+                if (dt.Rows.Count > 0)
                 {
 
                     foreach (DataRow dr in dt.Rows)

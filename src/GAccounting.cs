@@ -55,7 +55,7 @@ namespace GearsAccounting
                 // The procedure's parameter order must match.
                 string sqlstmt = "EXECUTE sp_validate_APVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt,gp._Connection);
-                if(dt.Rows.Count>1)
+                if(dt.Rows.Count>0)
                     foreach (DataRow dr in dt.Rows)
                     {
                         // Each returned row adds its Msg column plus a newline. Any such row makes
@@ -105,7 +105,7 @@ namespace GearsAccounting
                     // procedure's order.
                     string sqlstmt = "EXECUTE sp_submit_APVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                    if (dt.Rows.Count > 1)
+                    if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
                         {
                             ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -190,7 +190,7 @@ namespace GearsAccounting
             {
                 string sqlstmt = "EXECUTE sp_validate_APMemo '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                     {
                         ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -234,7 +234,7 @@ namespace GearsAccounting
                     // procedures.
                     string sqlstmt = "EXECUTE sp_submit_APMemo '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                    if (dt.Rows.Count > 1)
+                    if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
                         {
                             ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -310,7 +310,7 @@ namespace GearsAccounting
             {
                 string sqlstmt = "EXECUTE sp_validate_ExpenseProcessing '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                     {
                         ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -351,7 +351,7 @@ namespace GearsAccounting
                     // sp_submit_ExpenseProcessing's parameter order.
                     string sqlstmt = "EXECUTE sp_submit_ExpenseProcessing '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                    if (dt.Rows.Count > 1)
+                    if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
                         {
                             ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -427,7 +427,7 @@ namespace GearsAccounting
             {
                 string sqlstmt = "EXECUTE sp_validate_CheckVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                     {
                         ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -467,7 +467,7 @@ namespace GearsAccounting
                 {
                     string sqlstmt = "EXECUTE sp_submit_CheckVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                    if (dt.Rows.Count > 1)
+                    if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
                         {
                             ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -545,7 +545,7 @@ namespace GearsAccounting
         // Msg column, as in the validate and submit helpers.
         string sqlstmt = "EXECUTE [sp_RRCostingSubmit] '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
         DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-        if (dt.Rows.Count > 1)
+        if (dt.Rows.Count > 0)
             foreach (DataRow dr in dt.Rows)
             {
                 ret += dr["Msg"].ToString() + Environment.NewLine;
@@ -632,7 +632,7 @@ namespace GearsAccounting
                 // escaped.
                 string sqlstmt = "EXECUTE sp_validate_SalesInvoice '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
-                if (dt.Rows.Count > 1)
+                if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
                     {
                         ret += dr["Msg"].ToString() + Environment.NewLine;

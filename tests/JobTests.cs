@@ -29,12 +29,21 @@ namespace GearsAccounting.Tests
         public static IEnumerable<object[]> DocumentStepCases() { return DocumentSteps.Select(n => new object[] { n }); }
         public static IEnumerable<object[]> DocumentRunCases() { return DocumentRuns.Select(n => new object[] { n }); }
 
+        /// <summary>
+        /// A step that validates first neither runs nor hides the one message of a held document.
+        /// </summary>
         [Theory]
         [MemberData(nameof(DocumentStepCases))]
         public void Document_step_runs_reports_a_repeat_and_undoes(string method)
         {
             GearsParameter gp = Param(Shared.Value, method, "T", 1);
 
+            if (method.EndsWith("_Submit") || method.EndsWith("_Func"))
+            {
+                Assert.Equal("", GAccounting.HoldUnHold(gp));
+                Assert.Equal(method + " is held." + NL, Call(method, gp));
+                Assert.Equal("", GAccounting.HoldUnHold(Param(Shared.Value, method, "T", -1)));
+            }
             Assert.Equal("", Call(method, gp));
             if (method.EndsWith("_Validate"))
             {
@@ -48,18 +57,6 @@ namespace GearsAccounting.Tests
         }
 
         [Fact]
-        public void Submit_whose_validation_reports_returns_it_and_does_not_submit()
-        {
-            string db = StartStandIn(new[] { "APV D1" });
-
-            Assert.Equal("sp_validate_APVoucher found problems with D9:" + NL + "Document D9 of type APV does not exist." + NL, GAccounting.APVoucher_Submit(Param(db, "D9", "APV", 1)));
-            Assert.Equal("", GAccounting.HoldUnHold(Param(db, "D1", "APV", 1)));
-            Assert.EndsWith("D1 is held." + NL, GAccounting.APVoucher_Submit(Param(db, "D1", "APV", 1)));
-            Assert.Equal("", GAccounting.HoldUnHold(Param(db, "D1", "APV", -1)));
-            Assert.Equal("", GAccounting.APVoucher_Submit(Param(db, "D1", "APV", 1)));
-        }
-
-        [Fact]
         public void Cancel_force_close_hold_and_release_a_document()
         {
             string db = StartStandIn(new[] { "CV D1", "CV D2", "CV D3" });
@@ -67,7 +64,9 @@ namespace GearsAccounting.Tests
             Assert.Equal("", GAccounting.TagCancel(Param(db, "D1", "CV", 0)));
             Assert.EndsWith("D1 is already cancelled." + NL, GAccounting.TagCancel(Param(db, "D1", "CV", 0)));
             Assert.Equal("", GAccounting.ForceClose(Param(db, "D2", "CV", 0)));
+            Assert.Equal("D2 is already closed." + NL, GAccounting.ForceClose(Param(db, "D2", "CV", 0)));
             Assert.Equal("", GAccounting.HoldUnHold(Param(db, "D3", "CV", 1)));
+            Assert.Equal("D3 is already held." + NL, GAccounting.HoldUnHold(Param(db, "D3", "CV", 1)));
             Assert.EndsWith("D1 is cancelled." + NL, GAccounting.CheckVoucher_Validate(Param(db, "D1", "CV", 0)));
             Assert.EndsWith("D2 is closed." + NL, GAccounting.CheckVoucher_Validate(Param(db, "D2", "CV", 0)));
             Assert.EndsWith("D3 is held." + NL, GAccounting.CheckVoucher_Validate(Param(db, "D3", "CV", 0)));
@@ -109,7 +108,7 @@ namespace GearsAccounting.Tests
             Assert.Equal("", GAccounting.CheckVoucher_Submit(Param(db, "D2", "CV", 1)));
             Assert.Equal("", GAccounting.JV(Param(db, null, null, 0)));
 
-            Assert.Equal("usp_MonthEndClosing found problems with period 12/2026:" + NL + "APV D1 is submitted but not posted." + NL + "CV D2 is submitted but not posted." + NL, Call(method, close));
+            Assert.Equal("APV D1 is submitted but not posted." + NL + "CV D2 is submitted but not posted." + NL, Call(method, close));
 
             Assert.Equal("", GAccounting.APVoucher_Post(Param(db, "D1", "APV", 1)));
             Assert.Equal("", GAccounting.CheckVoucher_Post(Param(db, "D2", "CV", 1)));

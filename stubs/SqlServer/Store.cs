@@ -1,7 +1,7 @@
 // Part of the SQL Server stand-in (see Program.cs): the in-memory store of documents and settings,
 // and the stored procedures that GAccounting calls, each with its argument list. A procedure
-// that finds nothing wrong returns no rows; one that finds problems returns a column Msg whose
-// first row names the procedure and the document (or the period), then a row per problem.
+// that finds nothing wrong returns no rows; one that finds problems returns a column Msg with a row
+// per problem.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,7 +109,7 @@ namespace SqlServerStandIn
                 {
                     problems.Add(doc.DocNo + " is already " + done + ".");
                 }
-                return Report(proc, args["@DocNo"], problems);
+                return Report(problems);
             };
         }
 
@@ -124,7 +124,7 @@ namespace SqlServerStandIn
                     problems.Add(doc.DocNo + " is " + state + ".");
                 }
             }
-            return Report(proc, args["@DocNo"], problems);
+            return Report(problems);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace SqlServerStandIn
             {
                 problems.Add(proc + " has already run for " + period + ".");
             }
-            return Report(proc, period, problems);
+            return Report(problems);
         }
 
         /// <summary>
@@ -146,7 +146,6 @@ namespace SqlServerStandIn
         /// </summary>
         private Table MonthEnd(string proc, Dictionary<string, string> args)
         {
-            string period = CurrentPeriod();
             List<string> problems = _documents.Where(d => d.Flags.Contains("submitted") && !d.Flags.Contains("posted"))
                 .Select(d => d.TransType + " " + d.DocNo + " is submitted but not posted.").ToList();
             if (problems.Count == 0)
@@ -157,7 +156,7 @@ namespace SqlServerStandIn
                     _settings["CYEAR"]++;
                 }
             }
-            return Report(proc, period, problems);
+            return Report(problems);
         }
 
         /// <summary>
@@ -202,14 +201,13 @@ namespace SqlServerStandIn
             return doc;
         }
 
-        private static Table Report(string proc, string subject, List<string> problems)
+        private static Table Report(List<string> problems)
         {
             if (problems.Count == 0)
             {
                 return null;
             }
             Table table = new Table { Columns = new[] { "Msg" } };
-            table.Rows.Add(new[] { proc + " found problems with " + subject + ":" });
             problems.ForEach(p => table.Rows.Add(new[] { p }));
             return table;
         }
