@@ -7,16 +7,6 @@ namespace GearsAccounting
     public partial class GAccounting
     {
         /// <summary>
-        /// Doubles each single quote so a value stays inside the quoted literal it is spliced into.
-        /// For example, O'Neil becomes O''Neil. A null value stays null, and concatenation then
-        /// leaves that argument as an empty literal.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Creates the GL entry for a store sales invoice by running sp_GLEntryStoreSalesInvoice.
         /// It does not call a validate step first. It returns the parameter errors, or else one
         /// line per row the procedure returns.

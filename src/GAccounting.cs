@@ -25,7 +25,7 @@ namespace GearsAccounting
         /// literal: O'Neil becomes O''Neil. A null value stays null and is concatenated as an empty
         /// string.
         /// </summary>
-        private static string SqlText(string value) { return value == null ? null : value.Replace("'", "''"); }
+        private static string EscapeSqlLiteral(string value) { return value == null ? null : value.Replace("'", "''"); }
 
         /// <summary>
         /// FUNCTIONS FOR AP VOUCHER
@@ -53,7 +53,7 @@ namespace GearsAccounting
             {
                 // The two arguments are positional: document number first, then transaction type.
                 // The procedure's parameter order must match.
-                string sqlstmt = "EXECUTE sp_validate_APVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
+                string sqlstmt = "EXECUTE sp_validate_APVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt,gp._Connection);
                 if(dt.Rows.Count>0)
                     foreach (DataRow dr in dt.Rows)
@@ -103,7 +103,7 @@ namespace GearsAccounting
                     // Here the factor is sent inside quotes, for example '-1'. The argument order
                     // is document, user, factor, transaction type, which differs from the post
                     // procedure's order.
-                    string sqlstmt = "EXECUTE sp_submit_APVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
+                    string sqlstmt = "EXECUTE sp_submit_APVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                     if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
@@ -147,7 +147,7 @@ namespace GearsAccounting
             {
                 // The factor is appended without quotes as the last argument, for example
                 // ...,'APV',-1. The order is document, user, table, transaction type, factor.
-                string sqlstmt = "EXECUTE sp_GLEntryAPVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+                string sqlstmt = "EXECUTE sp_GLEntryAPVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -188,7 +188,7 @@ namespace GearsAccounting
             //proceed to detail validation
             if (string.IsNullOrEmpty(ret))
             {
-                string sqlstmt = "EXECUTE sp_validate_APMemo '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
+                string sqlstmt = "EXECUTE sp_validate_APMemo '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -232,7 +232,7 @@ namespace GearsAccounting
                 {
                     // The factor is quoted and placed third, the same layout as the other submit
                     // procedures.
-                    string sqlstmt = "EXECUTE sp_submit_APMemo '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
+                    string sqlstmt = "EXECUTE sp_submit_APMemo '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                     if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
@@ -270,7 +270,7 @@ namespace GearsAccounting
             {
                 // The argument layout is the same as the other GL entry procedures, with the
                 // factor unquoted and last.
-                string sqlstmt = "EXECUTE sp_GLEntryAPMemo '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+                string sqlstmt = "EXECUTE sp_GLEntryAPMemo '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -308,7 +308,7 @@ namespace GearsAccounting
             //proceed to detail validation
             if (string.IsNullOrEmpty(ret))
             {
-                string sqlstmt = "EXECUTE sp_validate_ExpenseProcessing '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
+                string sqlstmt = "EXECUTE sp_validate_ExpenseProcessing '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -349,7 +349,7 @@ namespace GearsAccounting
                 {
                     // The factor is quoted and placed third. Keep this in step with
                     // sp_submit_ExpenseProcessing's parameter order.
-                    string sqlstmt = "EXECUTE sp_submit_ExpenseProcessing '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
+                    string sqlstmt = "EXECUTE sp_submit_ExpenseProcessing '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                     if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
@@ -387,7 +387,7 @@ namespace GearsAccounting
             {
                 // The output is read from column 0 of each row rather than from a named Msg
                 // column.
-                string sqlstmt = "EXECUTE sp_GLEntryExpenseProcessing '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+                string sqlstmt = "EXECUTE sp_GLEntryExpenseProcessing '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -425,7 +425,7 @@ namespace GearsAccounting
             //proceed to detail validation
             if (string.IsNullOrEmpty(ret))
             {
-                string sqlstmt = "EXECUTE sp_validate_CheckVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
+                string sqlstmt = "EXECUTE sp_validate_CheckVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -465,7 +465,7 @@ namespace GearsAccounting
                 //Proceed to Submitting the posting
                 if (string.IsNullOrEmpty(ret))
                 {
-                    string sqlstmt = "EXECUTE sp_submit_CheckVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + gp._Factor + "','" + SqlText(gp._TransType) + "'";
+                    string sqlstmt = "EXECUTE sp_submit_CheckVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + gp._Factor + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                     DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                     if (dt.Rows.Count > 0)
                         foreach (DataRow dr in dt.Rows)
@@ -502,7 +502,7 @@ namespace GearsAccounting
             if (string.IsNullOrEmpty(ret))
             {
                 // The factor is unquoted and last, matching the other GL entry calls.
-                string sqlstmt = "EXECUTE sp_GLEntryCheckVoucher '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+                string sqlstmt = "EXECUTE sp_GLEntryCheckVoucher '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -543,7 +543,7 @@ namespace GearsAccounting
     {
         // The arguments are laid out like the GL entry procedures, but messages are read from the
         // Msg column, as in the validate and submit helpers.
-        string sqlstmt = "EXECUTE [sp_RRCostingSubmit] '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+        string sqlstmt = "EXECUTE [sp_RRCostingSubmit] '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
         DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
         if (dt.Rows.Count > 0)
             foreach (DataRow dr in dt.Rows)
@@ -584,7 +584,7 @@ namespace GearsAccounting
             if (string.IsNullOrEmpty(ret))
             {
                 // The procedure name is bracketed, and the factor is appended unquoted and last.
-                string sqlstmt = "EXECUTE [sp_GLEntryPurchaseCostChange] '" + SqlText(gp._DocNo) + "','" + SqlText(gp._UserId) + "','" + SqlText(gp._Table) + "','" + SqlText(gp._TransType) + "'," + gp._Factor;
+                string sqlstmt = "EXECUTE [sp_GLEntryPurchaseCostChange] '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._UserId) + "','" + EscapeSqlLiteral(gp._Table) + "','" + EscapeSqlLiteral(gp._TransType) + "'," + gp._Factor;
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)
@@ -630,7 +630,7 @@ namespace GearsAccounting
             {
                 // The document number comes first and the transaction type second, both quoted and
                 // escaped.
-                string sqlstmt = "EXECUTE sp_validate_SalesInvoice '" + SqlText(gp._DocNo) + "','" + SqlText(gp._TransType) + "'";
+                string sqlstmt = "EXECUTE sp_validate_SalesInvoice '" + EscapeSqlLiteral(gp._DocNo) + "','" + EscapeSqlLiteral(gp._TransType) + "'";
                 DataTable dt = Gears.RetriveData2(sqlstmt, gp._Connection);
                 if (dt.Rows.Count > 0)
                     foreach (DataRow dr in dt.Rows)

@@ -131,12 +131,11 @@ namespace GearsAccounting.Tests
         }
 
         /// <summary>
-        /// One method for each way the pieces escape a quote: SqlText, EscapeSqlLiteral and
-        /// Replace in place.
+        /// One method for each way the class escapes a quote: EscapeSqlLiteral and Replace in
+        /// place.
         /// </summary>
         [Theory]
         [InlineData("APVoucher_Submit")]
-        [InlineData("CollectionSIS_Submit")]
         [InlineData("SalesInvoice_Submit")]
         public void Document_number_with_a_quote_reaches_the_procedure_as_one_argument(string method)
         {
