@@ -12,7 +12,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -61,7 +61,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -90,7 +90,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -123,7 +123,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -150,7 +150,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -182,7 +182,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -209,7 +209,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -241,7 +241,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -269,7 +269,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -303,7 +303,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -342,7 +342,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -368,7 +368,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -400,7 +400,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -427,7 +427,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }
@@ -459,7 +459,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter DocNumber must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty! " + System.Environment.NewLine; }
             if (!string.IsNullOrEmpty(is_ret)) { return is_ret; }
@@ -486,7 +486,7 @@ namespace GearsAccounting
         {
             string is_ret = "";
             string ls_ProcessExec;
-            DataTable ld_dt; DataRow ldr_row;
+            DataTable ld_dt;
             if (string.IsNullOrEmpty(gp._DocNo)) { is_ret += "Parameter Docno must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._UserId)) { is_ret += "Parameter UserID must not be empty!" + System.Environment.NewLine; }
             if (string.IsNullOrEmpty(gp._TransType)) { is_ret += "Parameter Transtype must not be empty!" + System.Environment.NewLine; }

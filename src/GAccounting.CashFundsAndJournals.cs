@@ -25,7 +25,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             // IsNullOrEmpty treats null and the empty string alike, but a value made only of
             // spaces still passes this check.
@@ -66,9 +65,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         // Each message is read from the column named Msg, so the procedure's
                         // result set must expose a column with that name.
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
@@ -88,7 +86,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -120,9 +117,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         // Every row returned by the posting procedure adds a line, even when its
                         // first column is empty. A blank message still appends a line break, so
                         // the result is then non-empty and callers testing for an empty string
@@ -148,7 +144,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -166,9 +161,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         // Messages are read by the column name Msg, one line per row.
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
@@ -187,7 +181,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -216,9 +209,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -236,7 +228,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -265,9 +256,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + (string.IsNullOrEmpty(dr[0].ToString()) ? "" : dr[0].ToString()) + Environment.NewLine;
                     }
                 }
@@ -289,7 +279,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -307,9 +296,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -331,7 +319,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -349,9 +336,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -369,7 +355,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -396,9 +381,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -419,7 +403,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -437,9 +420,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -457,7 +439,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -484,9 +465,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -504,7 +484,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -531,9 +510,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + (string.IsNullOrEmpty(dr[0].ToString()) ? "" : dr[0].ToString()) + Environment.NewLine;
                     }
                 }
@@ -554,7 +532,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -572,9 +549,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -592,7 +568,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -619,9 +594,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -642,7 +616,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -660,9 +633,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -680,7 +652,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter Docno must not be empty!" + Environment.NewLine;
@@ -707,9 +678,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }
@@ -731,7 +701,6 @@ namespace GearsAccounting
             string err = "";
             string cmd;
             DataTable dt;
-            DataRow dr;
 
             if (string.IsNullOrEmpty(gp._DocNo))
                 err = err + "Parameter DocNumber must not be empty!" + Environment.NewLine;
@@ -751,9 +720,8 @@ namespace GearsAccounting
 
                 if (dt.Rows.Count > 0)
                 {
-                    foreach (DataRow _dr in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        dr = _dr as DataRow;
                         err = err + dr["Msg"].ToString() + Environment.NewLine;
                     }
                 }

@@ -10,7 +10,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -49,7 +48,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -92,7 +90,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter DocNumber must not be empty!" + System.Environment.NewLine;
             }
@@ -126,7 +123,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -165,7 +161,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -207,7 +202,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter DocNumber must not be empty!" + System.Environment.NewLine;
             }
@@ -241,7 +235,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -280,7 +273,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter DocNumber must not be empty!" + System.Environment.NewLine;
             }
@@ -314,7 +306,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -353,7 +344,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -395,7 +385,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter DocNumber must not be empty!" + System.Environment.NewLine;
             }
@@ -429,7 +418,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -468,7 +456,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
@@ -510,7 +497,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter DocNumber must not be empty!" + System.Environment.NewLine;
             }
@@ -544,7 +530,6 @@ namespace GearsAccounting {
             string RV = "";
             string sqlString;
             DataTable dt;
-            DataRow row;
             if (string.IsNullOrEmpty(gp._DocNo)) {
                 RV = RV + "Parameter Docno must not be empty!" + System.Environment.NewLine;
             }
