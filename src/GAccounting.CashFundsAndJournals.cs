@@ -1,8 +1,6 @@
 using GearsLibrary;
 using System;
 using System.Data;
-using System.Data.SqlClient;
-using System.Windows;
 
 namespace GearsAccounting
 {

@@ -1,9 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
-using GearsLibrary;
-
-using System.Windows.Forms;
 
 namespace GearsAccounting
 {

@@ -1,11 +1,6 @@
 using System;
 using GearsLibrary;
 using System.Data;
-using System.Data.SqlTypes;
-using System.Runtime.CompilerServices;
-using System.Data.SqlClient;
-
-using System.Diagnostics.CodeAnalysis;
 
 namespace GearsAccounting
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using GearsLibrary;
 using System.Data;
 using GearsParameter = GearsLibrary.Gears.GearsParameter;
