@@ -6,7 +6,7 @@ namespace GearsAccounting
     public partial class GAccounting
     {
 
-        #region New Code Provisional Receipt
+        #region Provisional Receipt
 
         /// <summary>
         /// Runs the server-side check for a provisional receipt and returns its messages. An empty
@@ -115,9 +115,9 @@ namespace GearsAccounting
 
             return strMsg;
         }
-        #endregion New Code Provisional Receipt
+        #endregion Provisional Receipt
         
-        #region New Code Gl Expense Alloc
+        #region Gl Expense Alloc
 
         /// <summary>
         /// This is the same contract as ProvisionalReceipt_Validate, applied to an expense
@@ -213,7 +213,7 @@ namespace GearsAccounting
 
             return strMsg;
         }
-        #endregion New Code Gl Expense Alloc
+        #endregion Gl Expense Alloc
 
         #region TAG & UNTAG
         /// <summary>
@@ -419,7 +419,7 @@ namespace GearsAccounting
         }
         #endregion
 
-        #region New Code Collection Details
+        #region Collection Details
         /// <summary>
         /// This is the same contract as ProvisionalReceipt_Validate, applied to collection details.
         /// CollectionDetails_Func relies on an empty result to proceed.
@@ -481,9 +481,9 @@ namespace GearsAccounting
             return strMsg;
         }
 
-        #endregion New Code Collection Details
+        #endregion Collection Details
 
-        #region New Code Collection Recon
+        #region Collection Recon
 
         /// <summary>
         /// Runs the server-side check for a collection reconciliation. It keeps the message rule
@@ -511,6 +511,6 @@ namespace GearsAccounting
 
             return strMsg;
         }
-        #endregion New Code Collection Recon
+        #endregion Collection Recon
     }
 }
